@@ -244,9 +244,8 @@ public class QuestionPanel : MonoBehaviour
         yield return new WaitForSeconds(1f);
         if (currentAnswer.isCorrect)
         {
-            // Since curQueNo is already one past the current index, this holds on the question at
-            // index noOfQueInGame - 2.
-            if (curQueNo == noOfQueInGame - 1)
+            // Since curQueNo is already one past the current index, this holds on the last question.
+            if (curQueNo == noOfQueInGame)
             {
                 GameComplete();
             }
@@ -337,9 +336,7 @@ public class QuestionPanel : MonoBehaviour
         int randomOption;
         while (true)
         {
-            // Range(0, 3) with int bounds excludes 3, so the kept option is drawn only from the
-            // first three.
-            randomOption = UnityEngine.Random.Range(0, 3);
+            randomOption = UnityEngine.Random.Range(0, ansButton.Count);
             if(correctOption != randomOption)
             {
                 break;
@@ -430,7 +427,7 @@ public class QuestionPanel : MonoBehaviour
         // Floors on a wrong answer: with 6 questions shown (curQueNo 6) the player keeps
         // questionAmount[4]; from curQueNo 9 on it is questionAmount[9].
         int a = 0;
-        if (curQueNo == noOfQueInGame - 1)
+        if (curQueNo == noOfQueInGame)
         {
             a = questionAmount[noOfQueInGame - 1];
         }
@@ -484,7 +481,7 @@ public class QuestionPanel : MonoBehaviour
         // Time-over floors use other steps than GameOver: curQueNo 3, 6 and 10 map to
         // questionAmount[3], [6] and [10].
         int a = 0;
-        if (curQueNo == noOfQueInGame - 1)
+        if (curQueNo == noOfQueInGame)
         {
             a = questionAmount[noOfQueInGame - 1];
         }
@@ -549,6 +546,9 @@ public class QuestionPanel : MonoBehaviour
     void ResetAll()
     {
         curQueNo = 0;
+        button_OV.interactable = true;
+        button_FF.interactable = true;
+        button_CQ.interactable = true;
     }
 
     void EnableSeeAnswerBtn()

@@ -132,14 +132,17 @@ public class GameTests
     public void FullRoundCompletesWithTopAmount()
     {
         Click("Play", "English");
+        int answered = 0;
         while (!s.qp.panel_GameOver.activeSelf)
         {
             Answer(true);
+            answered++;
             if (s.qp.panel_CorrectResult.activeSelf)
             {
                 Click("Next");
             }
         }
+        Assert.Equal(16, answered);
         Assert.Equal("Game Completed", s.qp.text_gameover.text);
         Assert.Equal("₹70000000", s.qp.text_gameoverWinAmount.text);
     }
@@ -198,6 +201,21 @@ public class GameTests
     }
 
     [Fact]
+    public void FFCanKeepD()
+    {
+        Click("Play", "English");
+        bool keptD = false;
+        for (int draw = 0; draw < 100 && !keptD; draw++)
+        {
+            s.qp.SetQuestion(new Questions { text = "?", ans = "ABCD".Select(c => new Answers { text = c.ToString(), isCorrect = c == 'A' }).ToList() });
+            s.qp.button_FF.interactable = true;
+            Click("FF");
+            keptD = s.qp.ansButton[3].text_answer.text == "D";
+        }
+        Assert.True(keptD);
+    }
+
+    [Fact]
     public void CQShowsLetter()
     {
         Click("Play", "English", "CQ");
@@ -233,7 +251,7 @@ public class GameTests
     [Fact]
     public void HomeReturnsToMenuAndNewRoundStartsAtOne()
     {
-        Click("Play", "English");
+        Click("Play", "English", "OV", "FF", "CQ");
         Answer(false);
         Click("Home");
         Assert.True(s.ui.panel_MainMenu.activeSelf);
@@ -242,6 +260,7 @@ public class GameTests
         Click("Play", "English");
         Assert.Equal("₹1000", s.qp.text_amount.text);
         Assert.True(s.qp.panel_Question.activeSelf);
+        Assert.True(s.qp.button_OV.interactable && s.qp.button_FF.interactable && s.qp.button_CQ.interactable);
     }
 
     [Fact]
@@ -265,6 +284,8 @@ public class GameTests
     [InlineData(3, "₹0")]
     [InlineData(4, "₹10000")]
     [InlineData(9, "₹320000")]
+    [InlineData(15, "₹320000")]
+    [InlineData(16, "₹70000000")]
     public void WrongAnswerFloors(int questionsShown, string kept)
     {
         Click("Play", "English");
