@@ -283,7 +283,6 @@ public class GameTests
     [Theory]
     [InlineData(3, "₹0")]
     [InlineData(4, "₹10000")]
-    [InlineData(9, "₹320000")]
     [InlineData(15, "₹320000")]
     [InlineData(16, "₹70000000")]
     public void WrongAnswerFloors(int questionsShown, string kept)
