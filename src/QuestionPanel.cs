@@ -424,18 +424,18 @@ public class QuestionPanel : MonoBehaviour
         {
             text_gameover.text = "It was Wrong Answer. better luck next time. \n Correct Answer :- " + GetCorrectStringOption();
         }
-        // Floors on a wrong answer: with 6 questions shown (curQueNo 6) the player keeps
-        // questionAmount[4]; from curQueNo 9 on it is questionAmount[9].
+        // Floors on a wrong answer: the last amount won is questionAmount[curQueNo - 2], so the
+        // player keeps questionAmount[4] from curQueNo 6 on and questionAmount[9] from curQueNo 11 on.
         int a = 0;
-        if (curQueNo == noOfQueInGame)
+        if (curQueNo == noOfQueInGame + 1)
         {
             a = questionAmount[noOfQueInGame - 1];
         }
-        else if(curQueNo>= 9)
+        else if(curQueNo>= 11)
         {
             a = questionAmount[9];
         }
-        else if (curQueNo >= 4)
+        else if (curQueNo >= 6)
         {
             a = questionAmount[4];
         }
@@ -478,22 +478,22 @@ public class QuestionPanel : MonoBehaviour
         {
             text_gameover.text = "Time Over";
         }
-        // Time-over floors use other steps than GameOver: curQueNo 3, 6 and 10 map to
-        // questionAmount[3], [6] and [10].
+        // Time-over floors use other steps than GameOver: questionAmount[3], [6] and [10], each
+        // kept once it is won (curQueNo 5, 8 and 12 on).
         int a = 0;
-        if (curQueNo == noOfQueInGame)
+        if (curQueNo == noOfQueInGame + 1)
         {
             a = questionAmount[noOfQueInGame - 1];
         }
-        else if (curQueNo >= 10)
+        else if (curQueNo >= 12)
         {
             a = questionAmount[10];
         }
-        else if (curQueNo >= 6)
+        else if (curQueNo >= 8)
         {
             a = questionAmount[6];
         }
-        else if (curQueNo >= 3)
+        else if (curQueNo >= 5)
         {
             a = questionAmount[3];
         }

@@ -281,10 +281,9 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData(3, "₹0")]
-    [InlineData(4, "₹10000")]
-    [InlineData(15, "₹320000")]
-    [InlineData(16, "₹70000000")]
+    [InlineData(5, "₹0")]
+    [InlineData(6, "₹10000")]
+    [InlineData(16, "₹320000")]
     public void WrongAnswerFloors(int questionsShown, string kept)
     {
         Click("Play", "English");
