@@ -521,7 +521,6 @@ public class QuestionPanel : MonoBehaviour
     /// </summary>
     int GetCorrectOption()
     {
-        int correctIndex = -1;
         for (int i = 0; i < currentQuestion.ans.Count; i++)
         {
             if (currentQuestion.ans[i].isCorrect)
@@ -529,7 +528,7 @@ public class QuestionPanel : MonoBehaviour
                 return i;
             }
         }
-        return correctIndex;
+        return -1;
     }
     void SetAllOff()
     {
