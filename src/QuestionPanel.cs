@@ -106,16 +106,16 @@ public class QuestionPanel : MonoBehaviour
     void RandomPickQuestion()
     {
         currentQuestionList = new QuestionList1();
-        List<int> arr = new List<int>();
+        List<int> pickedIndices = new List<int>();
         currentQuestionList.ques = new List<Questions>();
         for (int i = 0; i < noOfQueInGame; i++)
         {
-            int t = UnityEngine.Random.Range(0, gm.currentQuestionList.ques.Count);
-            if (!arr.Contains(t))
+            int index = UnityEngine.Random.Range(0, gm.currentQuestionList.ques.Count);
+            if (!pickedIndices.Contains(index))
             {
-                Questions q = gm.currentQuestionList.ques[t];
+                Questions q = gm.currentQuestionList.ques[index];
                 currentQuestionList.ques.Add(q);
-                arr.Add(t);
+                pickedIndices.Add(index);
             }
             else
             {
@@ -426,24 +426,24 @@ public class QuestionPanel : MonoBehaviour
         }
         // Floors on a wrong answer: the last amount won is questionAmount[curQueNo - 2], so the
         // player keeps questionAmount[4] from curQueNo 6 on and questionAmount[9] from curQueNo 11 on.
-        int a = 0;
+        int winAmount = 0;
         if (curQueNo == noOfQueInGame + 1)
         {
-            a = questionAmount[noOfQueInGame - 1];
+            winAmount = questionAmount[noOfQueInGame - 1];
         }
         else if(curQueNo>= 11)
         {
-            a = questionAmount[9];
+            winAmount = questionAmount[9];
         }
         else if (curQueNo >= 6)
         {
-            a = questionAmount[4];
+            winAmount = questionAmount[4];
         }
         else
         {
-            a = 0;
+            winAmount = 0;
         }
-        text_gameoverWinAmount.text = "₹" + a;
+        text_gameoverWinAmount.text = "₹" + winAmount;
         // Delayed by 0.1 s so the game-over panel is active before the ad opens.
         Invoke("ShowAds", 0.1f);
     }
@@ -480,28 +480,28 @@ public class QuestionPanel : MonoBehaviour
         }
         // Time-over floors use other steps than GameOver: questionAmount[3], [6] and [10], each
         // kept once it is won (curQueNo 5, 8 and 12 on).
-        int a = 0;
+        int winAmount = 0;
         if (curQueNo == noOfQueInGame + 1)
         {
-            a = questionAmount[noOfQueInGame - 1];
+            winAmount = questionAmount[noOfQueInGame - 1];
         }
         else if (curQueNo >= 12)
         {
-            a = questionAmount[10];
+            winAmount = questionAmount[10];
         }
         else if (curQueNo >= 8)
         {
-            a = questionAmount[6];
+            winAmount = questionAmount[6];
         }
         else if (curQueNo >= 5)
         {
-            a = questionAmount[3];
+            winAmount = questionAmount[3];
         }
         else
         {
-            a = 0;
+            winAmount = 0;
         }
-        text_gameoverWinAmount.text = "₹" + a;
+        text_gameoverWinAmount.text = "₹" + winAmount;
         Invoke("ShowAds", 0.1f);
     }
     
