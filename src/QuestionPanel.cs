@@ -113,8 +113,7 @@ public class QuestionPanel : MonoBehaviour
             int index = UnityEngine.Random.Range(0, gm.currentQuestionList.ques.Count);
             if (!pickedIndices.Contains(index))
             {
-                Questions q = gm.currentQuestionList.ques[index];
-                currentQuestionList.ques.Add(q);
+                currentQuestionList.ques.Add(gm.currentQuestionList.ques[index]);
                 pickedIndices.Add(index);
             }
             else
@@ -348,8 +347,7 @@ public class QuestionPanel : MonoBehaviour
             // leaving two choices.
             if(i != correctOption && i != randomOption)
             {
-                Answers ans = new Answers();
-                ansButton[i].SetAnswer(ans);
+                ansButton[i].SetAnswer(new Answers());
             }
         }
         button_FF.interactable = false;
